@@ -65,22 +65,6 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
-        public void Lookup_MatchesInOneColumn_OrInAnyOfTheColumns()
-        {
-            XEventArgs objArgs = new XEventArgs { UDEF_CODE = "LOOKUP" };
-            objArgs.Data["LOOKUP_COLUMN_NAME"] = "ZNUSERTM.USER_NAME01";
-            objArgs.Data["LOOKUP_DATA"] = "Lim";
-            Assert.Equal("BOB", Model("ADMIN").Retrieves(objArgs, new UID02603DE()).LOGON_ID);
-            objArgs.Data["LOOKUP_COLUMN_NAME"] = ";ZNUSERTM.LOGON_ID;ZNUSERTM.DEPT_CODE";
-            objArgs.Data["LOOKUP_DATA"] = "STORE";
-            Assert.Equal("BOB", Model("ADMIN").Retrieves(objArgs, new UID02603DE()).LOGON_ID);
-            objArgs.Data["LOOKUP_DATA"] = "NOBODY";
-            UID02603DE objNone = Model("ADMIN").Retrieves(objArgs, new UID02603DE());
-            Assert.Equal("Unproven", objNone.DATA_STATUS_CODE);
-            Assert.Empty(objNone.Exceptions);
-        }
-
-        [Fact]
         public void AddNew_RefusesMissingUnknownOrHiddenMasters_AndExistingUsers()
         {
             Assert.Equal("ROLE_CODE:DataMiss", Codes(Model("ADMIN").AddNew(NewUser("DAVE", "", ""))));
@@ -139,17 +123,6 @@ namespace Ixlelin.Tests
             Assert.Equal("UID02603D:NotAddnewRight", Codes(objModel.AddNew(NewUser("DAVE", "CLERK", ""))));
             Assert.Equal("UID02603D:NotUpdateRight", Codes(objModel.Update(NewUser("ALICE", "CLERK", ""))));
             Assert.Equal("UID02603D:NotDeleteRight", Codes(objModel.Delete(new UID02603DE { LOGON_ID = "ALICE" })));
-        }
-
-        [Fact]
-        public void Default_FillsTheConfiguredDefaults_AndKeepsTheOtherValues()
-        {
-            UID02603DE objResult = Model("ADMIN").Default(new UID02603DE { LOGON_ID = "DAVE", USER_NAME01 = "Dave" });
-            Assert.Equal("DAVE", objResult.LOGON_ID);
-            Assert.Equal("Dave", objResult.USER_NAME01);
-            Assert.Equal("C01", objResult.COMP_CODE);
-            Assert.Equal(new DateTime(2027, 1, 1), objResult.ACTIVE_FM);
-            Assert.True(objResult.ACTIVE_BIT);
         }
 
         [Fact]

@@ -215,3 +215,43 @@ namespace Ixlelin.Framework
         }
     }
 }
+
+namespace Ixlelin.Framework
+{
+    /// The user-defined fields configured for a UID
+    public class ZZCDF
+    {
+        public string UID_CODE { get; set; } = "";
+        public StreamContext Trans { get; set; }
+        public List<VContexts> ZZCDFS { get; private set; } = new List<VContexts>();
+
+        public void Process()
+        {
+            ZZCDFS = VContexts.Rows(Trans, "CDF_CODE,CDF_NAME01,CDF_TP_CODE,CDF_LENGTH,DECIMAL_POINT,STATUS_CODE,COLUMN_NULLABLE,LABEL_ID,ORDINAL",
+                "ZZCDF WHERE UID_CODE = " + VContexts.Quote(UID_CODE) + " ORDER BY ORDINAL");
+        }
+    }
+
+    /// The buttons of the ';'-separated button sets BTNS_CODE, of the class BTN_CLASS_CODE when one is given
+    public class ZZBTNS
+    {
+        public string BTNS_CODE { get; set; } = "";
+        public string UID_CODE { get; set; } = "";
+        public string BTN_CLASS_CODE { get; set; } = "";
+        public StreamContext Trans { get; set; }
+        public string DATA_STATUS_CODE { get; set; } = "";
+        public string VIEW_STAGEU_CODE { get; set; } = "";
+        public Ixlelin.Framework.UI.WebBTNS BTNS { get; private set; }
+
+        public void Process()
+        {
+            BTNS = new Ixlelin.Framework.UI.WebBTNS();
+            foreach (string ustr_code in BTNS_CODE.Split(';'))
+            {
+                if (ustr_code == "") continue;
+                BTNS.AddRange(VContexts.Rows(Trans, "EVENT_ARGS,EVENT_STATUS,CAPTION", "ZZBTNS WHERE BTNS_CODE = " + VContexts.Quote(ustr_code)
+                    + (BTN_CLASS_CODE != "" ? " AND BTN_CLASS_CODE = " + VContexts.Quote(BTN_CLASS_CODE) : "") + " ORDER BY ORDINAL"));
+            }
+        }
+    }
+}
