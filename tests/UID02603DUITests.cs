@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Web;
-using System.Web.UI;
 
 using Dot.StreamObject;
 using Ixlelin.Entity;
@@ -14,7 +13,7 @@ using Xunit;
 
 namespace Ixlelin.Tests
 {
-    /// The page as a request drives it: OnInit(HttpContext), Process(), Render(HtmlTextWriter)
+    /// The page as a request drives it: UID02603DUI's OnInit(HttpContext), Process(), Render(HtmlTextWriter)
     public class UID02603DUITests
     {
         private const string ADMIN = "ZZLiveBlock=LB-ADMIN&IsPostBack=1&ZZVIEW_STATUS_CODE=VIEW";
@@ -28,14 +27,11 @@ namespace Ixlelin.Tests
             objField.SetValue(null, objSystem);
         }
 
+        /// The page as the program serves it, through UID02603DHandler
         private static string Page(string query)
         {
-            HttpContext objContext = new HttpContext(new HttpRequest("", "http://127.0.0.1/UID02603D.aspx", query), new HttpResponse(new StringWriter()));
-            UID02603DUI objAction = new UID02603DUI();
-            objAction.OnInit(objContext);
-            objAction.Process();
             StringWriter objHtml = new StringWriter();
-            objAction.Render(new HtmlTextWriter(objHtml));
+            new UID02603DHandler().ProcessRequest(new HttpContext(new HttpRequest("", "http://127.0.0.1/UID02603D.aspx", query), new HttpResponse(objHtml)));
             return objHtml.ToString();
         }
 
