@@ -1,7 +1,8 @@
 # Sourced by test.sh and start.sh: installs what is missing (apt-get, as root), starts PostgreSQL
 # and creates the database ixlelin anew from db/schema.sql and db/seed.sql. Extra packages may be given.
+# mono-devel holds the facades (netstandard.dll, System.Runtime.dll) that the test run loads.
 need=()
-for pkg in mono-runtime libmono-system-web4.0-cil libmono-system-data4.0-cil postgresql "$@"; do
+for pkg in mono-runtime mono-devel libmono-system-web4.0-cil libmono-system-data4.0-cil postgresql "$@"; do
     dpkg -s "$pkg" >/dev/null 2>&1 || need+=("$pkg")
 done
 if [ ${#need[@]} -gt 0 ]; then

@@ -214,10 +214,7 @@ namespace Ixlelin.Framework
             }
         }
     }
-}
 
-namespace Ixlelin.Framework
-{
     /// The user-defined fields configured for a UID
     public class ZZCDF
     {
