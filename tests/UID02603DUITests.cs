@@ -100,6 +100,7 @@ namespace Ixlelin.Tests
         {
             string html = Page(ADMIN + "&ZZEventArgs=DEFAULT&ZZEventStatus=ADDNEW&Txt_ZNUSERTM_LOGON_ID=ALICE&Txt_ZNUSERTM_COMP_CODE=C02");
             Assert.Contains(Field("COMP_CODE", "C01") + " maxlength=\"8\" list=", html);
+            Assert.Contains("<datalist id=\"Txt_ZNUSERTM_ROLE_CODE_list\"><option value=\"ADMIN\"><option value=\"AUDIT\">", html);
             Assert.Contains(Field("LOGON_ID", "ALICE") + " maxlength=\"10\">", html);
             Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"ADDNEW\"", html);
         }
