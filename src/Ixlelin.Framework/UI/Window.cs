@@ -180,7 +180,7 @@ namespace Ixlelin.Framework.UI
             }
             if (_Panels != null) _Panels.Render(objTextWriter);
             ZZCaptions objCaptions = new ZZCaptions { DbName = DbName };
-            objCaptions.LoadCaption();
+            if (Exceptions.Count > 0) objCaptions.LoadCaption();
             foreach (LogisticException objException in Exceptions)
             {
                 objTextWriter.Write("<p class=\"message\">" + Enc(objException.Name + ": " + objCaptions.Caption(objException.Logistic) + " " + objException.Refx) + "</p>");
