@@ -473,6 +473,7 @@ namespace Ixlelin.UserPanel
 				
 				objCondition  = objRetrieveEntity.NewCondition();
 				objCondition.Equals("LOGON_ID", _Entity.LOGON_ID);
+				_DataPermission.TABLE_NAME = "ZNUSERTM";
 				_DataPermission.UpdateCondition(objCondition);
 				EntityObject objEntityObject =  Trans.RetrieveEntity(objRetrieveEntity);
 				if (objEntityObject!=null)
