@@ -47,6 +47,11 @@ namespace Ixlelin.Tests
             return objEntity;
         }
 
+        private static void Sql(string command)
+        {
+            new QueryRows(new StreamContext(ZZGeneral.DbName())) { CommandText = command }.Open();
+        }
+
         [Fact]
         public void FirstLoad_ShowsTheFirstUser_WithFieldsLookupToolbarGridAndSecurityBlock()
         {
@@ -71,9 +76,10 @@ namespace Ixlelin.Tests
             Assert.Contains(Field("LOGON_ID", "GUEST"), Page(ADMIN + "&ZZEventArgs=LAST"));
             Assert.Contains(Field("LOGON_ID", "ADMIN"), Page(ADMIN + "&ZZEventArgs=FIRST&Txt_ZNUSERTM_LOGON_ID=BOB"));
             Assert.Contains(Field("LOGON_ID", "BOB"), Page(ADMIN + "&ZZEventArgs=ACTIVETAB&Txt_ZNUSERTM_LOGON_ID=BOB"));
-            string html = Page(ADMIN + "&ZZEventArgs=NEXT&Txt_ZNUSERTM_LOGON_ID=GUEST");
+            string html = Page(ADMIN + "&ZZEventArgs=NEXT&Txt_ZNUSERTM_LOGON_ID=GUEST&Txt_ZNUSERTM_ROLE_CODE=CLERK");
             Assert.Contains("LOGON_ID: The last user is reached DataEOF", html);
             Assert.Contains(Field("LOGON_ID", "GUEST"), html);
+            Assert.Contains(Field("ROLE_CODE", "CLERK"), html);
         }
 
         [Fact]
@@ -87,6 +93,7 @@ namespace Ixlelin.Tests
             html = Page(ADMIN + "&ZZEventArgs=LOOKUP&Txt_Quick_Find=NOBODY&Txt_ZNUSERTM_LOGON_ID=ALICE");
             Assert.Contains(Field("LOGON_ID", "ALICE"), html);
             Assert.DoesNotContain("class=\"message\"", html);
+            Assert.Contains("<input type=\"hidden\" name=\"ZZP_UID02603D.column\" value=\"\">", html);
         }
 
         [Fact]
@@ -106,12 +113,24 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
-        public void AddNew_WithoutRole_ShowsTheMessage_AndStaysAdding()
+        public void AddNew_WithoutRole_OrFailingInTheDatabase_ShowsTheMessage_AndStaysAdding()
         {
             string html = Page(ADMIN.Replace("=VIEW", "=ADDNEW") + "&ZZEventArgs=ADDNEW&ZZEventStatus=VIEW&Txt_ZNUSERTM_LOGON_ID=DAVE");
             Assert.Contains("ROLE_CODE: must be filled in", html);
             Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"ADDNEW\"", html);
             Assert.False(Stored("DAVE").Verified);
+
+            Sql("ALTER TABLE ZNUSERTM ADD CONSTRAINT NO_DAVE CHECK (LOGON_ID <> 'DAVE')");
+            try
+            {
+                html = Page(ADMIN.Replace("=VIEW", "=ADDNEW") + "&ZZEventArgs=ADDNEW&ZZEventStatus=VIEW&Txt_ZNUSERTM_LOGON_ID=DAVE&Txt_ZNUSERTM_ROLE_CODE=CLERK");
+                Assert.Contains("UID02603D: 23514", html);
+                Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"ADDNEW\"", html);
+            }
+            finally
+            {
+                Sql("ALTER TABLE ZNUSERTM DROP CONSTRAINT NO_DAVE");
+            }
         }
 
         [Fact]

@@ -31,6 +31,7 @@ public override void OnRetrieve(string cDefined_Code)
         _XEventArgs.UDEF_CODE = cDefined_Code;
 
         UID02603DE entity = _UID02603DV.Entity;
+        string ustr_roleCode = entity.ROLE_CODE;
 
                 if (cDefined_Code == "LOOKUP")
                 {
@@ -71,7 +72,7 @@ public override void OnRetrieve(string cDefined_Code)
                         _XEventArgs.Data["LOOKUP_DATA"] = _UID02603DV.ZZLookup;
                         _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "LOGON_ID";
                         _UID02603DV.ZZPanels["UID02603D", "lookup"] = _UID02603DV.ZZLookup;
-                        _UID02603DV.ZZPanels["UID02603D", "column"] = _UID02603DV.ZZLookup;
+                        _UID02603DV.ZZPanels["UID02603D", "column"] = _UID02603DV.ZZWebOption;
                     }
                 }
                 else if (cDefined_Code == "PICKUP")
@@ -97,6 +98,7 @@ public override void OnRetrieve(string cDefined_Code)
         
         ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE1 ");
         UID02603DE result = _UID02603DM.Retrieves(_XEventArgs, entity);
+        if (result.DATA_STATUS_CODE != "Verified") result.ROLE_CODE = ustr_roleCode;
         ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + result.DATA_STATUS_CODE);
         foreach (LogisticException ex in result.Exceptions)
         {
@@ -236,6 +238,7 @@ public override void OnRetrieve(string cDefined_Code)
             }
             catch (Exception ex)
             {
+                _UID02603DV.Exceptions.Add(new LogisticException("UID02603D", ex.Message, ""));
                 ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {
