@@ -23,7 +23,7 @@ namespace Ixlelin.UserPanel
         private ZZDefault     objDefault      = new ZZDefault();
         private ZZDataPermission _DataPermission = new ZZDataPermission();
         private ZZDocsPermission _DocsPermission = new ZZDocsPermission();
-        private ZZSetting until_setting = new ZZSetting();
+        private ZZSetting util_setting = new ZZSetting();
         private XConvert      _Convert        = new XConvert();
 
         public UID02603DM() : base()
@@ -47,8 +47,8 @@ namespace Ixlelin.UserPanel
 
             _DocsPermission.ZZLiveBlock = this.ZZLiveBlock;
              _DocsPermission.Trans = this.Trans;
-            until_setting.ZZLOGON_ID = this.ZZLOGON_ID;
-            until_setting.Trans = this.Trans;
+            util_setting.ZZLOGON_ID = this.ZZLOGON_ID;
+            util_setting.Trans = this.Trans;
         }
 
         public UID02603DE Verify(UID02603DE _Entity)
@@ -192,7 +192,6 @@ namespace Ixlelin.UserPanel
 			util_wxf.XDeclareFinal();
 								
 			/// Move to memory...	
-			AttributeMapping objATTR;
 			ZZCOLUMN objZZCOLUMN = new ZZCOLUMN();
 			objZZCOLUMN.Trans    = Trans;
 			string ustr_pkData;
@@ -203,9 +202,8 @@ namespace Ixlelin.UserPanel
 				ustr_pkData = "";
 				util_wxf.AddNew();
 				uint_index = 0;
-				foreach (AttributeMapping objTAttr in objQSQL.AttributeMappings)
+				foreach (AttributeMapping objATTR in objQSQL.AttributeMappings)
 				{
-					objATTR = (AttributeMapping)objTAttr;
 					uobj_value= objSelect[uint_index];
 					util_wxf[objATTR.Name] = uobj_value;
 					objZZCOLUMN.getDefault(objATTR.TableName,objATTR.ColumnName);
@@ -230,13 +228,12 @@ namespace Ixlelin.UserPanel
             	return _Entity;
             }
 
-            List<UID02603DE> _AUth = new List<UID02603DE>();
             CriteriaRetrieve objRetrieveEntity = new CriteriaRetrieve(typeof(ZNUSERTMEntity));
             objRetrieveEntity.Top = objEventArgs.Top;
             objCondition = objRetrieveEntity.NewCondition();
-            bool bln_OrderByAsc = until_setting.getBoolean("ZZOrderByAsc", "YES");
+            bool bln_OrderByAsc = util_setting.getBoolean("ZZOrderByAsc", "YES");
 
-                switch ((string)objEventArgs.UDEF_CODE)
+                switch (objEventArgs.UDEF_CODE)
                 {
                     case "FIRST":
                         objRetrieveEntity.OrderBy("LOGON_ID", bln_OrderByAsc);
@@ -355,7 +352,7 @@ namespace Ixlelin.UserPanel
                         }
                         else
                         {
-                            ZNUSERTMEntity objEntity = (ZNUSERTMEntity)objEntitys[0];
+                            ZNUSERTMEntity objEntity = objEntitys[0];
                             ZZTrace.IXLELIN_DEBUG_LOG = true;
                             _Entity.LOGON_ID = objEntity.LOGON_ID;
                             _Entity.USER_NAME01 = objEntity.USER_NAME01;
