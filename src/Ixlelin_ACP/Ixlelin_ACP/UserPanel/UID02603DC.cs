@@ -261,7 +261,6 @@ public override void OnRetrieve(string cDefined_Code)
             _UID02603DV.OnInit(objHttpContext);
 
             DbName = _UID02603DV.DbName;
-            DbName = _UID02603DV.DbName;
             ZZEventArgs = _UID02603DV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02603DV.ZZVIEW_STATUS_CODE;
 
