@@ -183,8 +183,8 @@ public class UID02603DV {
 		_WebOption.Name = "Txt_Quick_Field";
 		_WebOption.STATUS_CODE = "VIEW";
 		_WebOption.VIEW_STATUS_CODE = "VIEW";
-		bool system = trxsetting.getBoolean("ZZLOOKUP_ANY_COLUMN","YES");
-		if( system == true )
+		bool bln_LookupAnyColumn = trxsetting.getBoolean("ZZLOOKUP_ANY_COLUMN","YES");
+		if( bln_LookupAnyColumn == true )
 		{
 			_WebOption.Add("ZZLOOKUP_ANY_COLUMN",_Captions.Caption("UID02603D","lbl_ZZLOOKUP_ANY_COLUMN"));
 			_WebOption.STATUS_CODE = "HIDDEN";
@@ -575,7 +575,6 @@ public class UID02603DV {
 		objZNUSERTM_XUID_CODE.Caption = _Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 		objZNUSERTM_XUID_CODE.Text = "UID02603D";
 		oXForm.AuthObject(objZNUSERTM_XUID_CODE);
-		string system_config_ref10 = _Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 		trxXDep.Process();
 		oXForm.AddXDepend(trxXDep.Depends);
 		oWindow.AddWebForm(oXForm);
