@@ -54,6 +54,7 @@ namespace Ixlelin.Tests
             Assert.Equal("LOGON_ID:DataBOF", Codes(Retrieve("PREV", "ADMIN")));
             Assert.Equal("LOGON_ID:DataBlank", Codes(Retrieve("LAST", "", "NOROLE")));
             Assert.Equal("BOB", Retrieve("PREV", "GUEST", "CLERK").LOGON_ID);
+            Assert.False(ZZTrace.IXLELIN_DEBUG_LOG);
         }
 
         [Fact]

@@ -353,7 +353,6 @@ namespace Ixlelin.UserPanel
                         else
                         {
                             ZNUSERTMEntity objEntity = objEntitys[0];
-                            ZZTrace.IXLELIN_DEBUG_LOG = true;
                             _Entity.LOGON_ID = objEntity.LOGON_ID;
                             _Entity.USER_NAME01 = objEntity.USER_NAME01;
                             _Entity.ALIAS_NAME = objEntity.ALIAS_NAME;
